@@ -528,6 +528,7 @@ values (@ParentId,@Name) select @@IDENTITY";
             if (entity.ID != 0)
             {
                 UpdateGoods(entity);
+                return;
             }
             if (entity.GoodsClassId == 0 && entity.WH_GoodsClass != null && entity.WH_GoodsClass.ID == 0)
             {
@@ -1278,7 +1279,7 @@ select 0 ID,0 WareHouseId,ID GoodsId,0 Number,null ExpiryDate from WH_Goods {0}"
                         ID = (int)r["ID"],
                         WareHouseId = (int)r["WareHouseId"],
                         GoodsId = (int)r["GoodsId"],
-                        Number = (decimal)r["Number"],
+                        Number = Convert.ToDecimal(r["Number"]),
                         ExpiryDate = r["ExpiryDate"] == DBNull.Value ? default(Nullable<DateTime>) : (Nullable<DateTime>)r["ExpiryDate"]
                     });
                 }

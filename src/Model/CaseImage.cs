@@ -264,10 +264,8 @@ namespace DentistRepository.Model
                 pos = "";
             }
             List<char> chrList = pos.ToList();
-            // Adding does not check for an existing entry, so setting the same flag twice stores
-            // the character twice, as in "133". Remove deletes only one copy, so the getter can
-            // still report true after one clear.
-            if (state)
+            // A tooth already in the string is not added again, so one clear removes it.
+            if (state && !chrList.Contains(chr))
             {
                 chrList.Add(chr);
             }

@@ -343,15 +343,14 @@ namespace DentistRepository.Model
 		public ChargeItem ChargeItem { get; set; }
 
 		/// <summary>
-		/// If any count is nonzero, Num is the sum of the four counts; a null count also compares
-		/// unequal to 0, so it takes this branch and adds 0. When all counts are 0, Num is the
-		/// total character length of the four positions, so Pos1 12 with Pos2 3 gives 3, and empty
-		/// positions give 0.
+		/// If any count is nonzero, Num is the sum of the four counts; a null count counts as 0.
+		/// When all counts are 0, Num is the total character length of the four positions, so
+		/// Pos1 12 with Pos2 3 gives 3, and empty positions give 0.
 		/// </summary>
 		public void SetNum()
 		{
-			if ((Down1 != 0) || (Down2 != 0) || 
-				(Up1 != 0) || (Up2 != 0))
+			if (((Down1 ?? 0) != 0) || ((Down2 ?? 0) != 0) || 
+				((Up1 ?? 0) != 0) || ((Up2 ?? 0) != 0))
 				this.Num = (Down1 ?? 0) + (Down2 ?? 0) + (Up1 ?? 0) + (Up2 ?? 0);
 			else	
 				this.Num = _pos1.Length + _pos2.Length + _pos3.Length + _pos4.Length <= 0 ? 

@@ -153,6 +153,28 @@ namespace DentistRepository.Tests
         }
 
         [Fact]
+        public void EveryGoodsIsListedForThePharmacy()
+        {
+            var goods = NewGoods("手套");
+            _repository.InsertGoods(goods);
+            var listed = _repository.SelectGoodsClassAll().Single().Children.Single().WH_Goods.Single();
+            Assert.Equal(goods.ID, listed.WH_GoodsInWareHouse.Single().GoodsId);
+            Assert.Equal(0m, listed.StockNum);
+        }
+
+        [Fact]
+        public void InsertingAnExistingGoodsOnlyUpdatesIt()
+        {
+            var goods = NewGoods("手套");
+            _repository.InsertGoods(goods);
+            var id = goods.ID;
+            goods.Name = "乳胶手套";
+            _repository.InsertGoods(goods);
+            Assert.Equal(id, goods.ID);
+            Assert.Equal(new[] { "乳胶手套" }, _repository.SelectGoods("").Select(x => x.Name));
+        }
+
+        [Fact]
         public void ToListFillsTypedObjectsFromTheRows()
         {
             var goods = NewGoods("手套", 3m);

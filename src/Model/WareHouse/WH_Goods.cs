@@ -95,9 +95,8 @@ namespace DentistRepository.Model.WareHouse
             get {
                 if (this.WH_GoodsInWareHouse.Count != 0)
                 {
-                    // Takes whichever row the collection yields first, not the earliest expiry
-                    // date.
-                    return this.WH_GoodsInWareHouse.FirstOrDefault().ExpiryDate;
+                    // The earliest expiry date among the rows; rows without one are skipped.
+                    return this.WH_GoodsInWareHouse.Min(x => x.ExpiryDate);
                 }
                 return null;
             }
