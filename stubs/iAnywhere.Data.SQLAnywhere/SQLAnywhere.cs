@@ -20,6 +20,8 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("dbsvc")]
+
 namespace iAnywhere.Data.SQLAnywhere
 {
     public sealed class SAException : DbException
