@@ -29,6 +29,12 @@ namespace DentistRepository.Tests
         }
 
         [Fact]
+        public void TheEmbeddedReaderNamesTheEntityFrameworkConnectionString()
+        {
+            Assert.Equal("name=EmbeddedSQLAForEF", new ConnectionStringReaderFactory().CreateReader().Read());
+        }
+
+        [Fact]
         public void CorrectFormatTurnsNamedParametersIntoQuestionMarks()
         {
             var provider = new DataProvider();

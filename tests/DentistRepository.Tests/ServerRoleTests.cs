@@ -1,7 +1,6 @@
 using DentistRepository.Infrastructure;
 using System;
 using System.Configuration;
-using System.Reflection;
 using Xunit;
 
 namespace DentistRepository.Tests
@@ -33,11 +32,10 @@ namespace DentistRepository.Tests
         /// </summary>
         public void Dispose()
         {
-            typeof(DataProvider).GetField("_defaultType", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, DataProviderType.EmbeddedSQLA);
             var config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
             config.AppSettings.Settings["DataProvider"].Value = DataProviderType.EmbeddedSQLA.ToString();
             config.Save();
-            DataProvider.NotifyAllConnectionStringChanged();
+            DataProviderMode.Use(DataProviderType.EmbeddedSQLA);
         }
     }
 }
