@@ -92,15 +92,12 @@ namespace SqlServerStandIn
                             Rpc(message);
                             break;
                         case ATTENTION:
-                            var attention = Tokens();
+                            var attention = new MemoryStream();
                             Done(attention, DONE, DONE_ATTN, 0);
                             Send(attention);
                             break;
                         default:
-                            var error = Tokens();
-                            Error(error, "Unsupported TDS message type " + type);
-                            Done(error, DONE, DONE_ERROR, 0);
-                            Send(error);
+                            SendError("Unsupported TDS message type " + type, DONE);
                             break;
                     }
                 }
@@ -204,8 +201,6 @@ namespace SqlServerStandIn
         {
             var tdsVersion = BitConverter.ToUInt32(message, 4);
             var packetSize = BitConverter.ToInt32(message, 8);
-            var tokens = Tokens();
-            var w = new BinaryWriter(tokens, Encoding.Unicode);
             try
             {
                 _connection = new SAConnection(new SAConnectionStringBuilder { DatabaseFile = _file }.ToString());
@@ -213,11 +208,11 @@ namespace SqlServerStandIn
             }
             catch (DbException e)
             {
-                Error(tokens, e.Message);
-                Done(tokens, DONE, DONE_ERROR, 0);
-                Send(tokens);
+                SendError(e.Message, DONE);
                 return;
             }
+            var tokens = new MemoryStream();
+            var w = new BinaryWriter(tokens, Encoding.Unicode);
             var newPacketSize = packetSize >= 512 && packetSize <= 32767 ? packetSize : _packetSize;
             EnvChange(w, 1, Path.GetFileNameWithoutExtension(_file), "master");
             w.Write((byte)0xE3);
@@ -278,18 +273,12 @@ namespace SqlServerStandIn
             }
             catch (NotSupportedException e)
             {
-                var error = Tokens();
-                Error(error, e.Message);
-                Done(error, DONEPROC, DONE_ERROR, 0);
-                Send(error);
+                SendError(e.Message, DONEPROC);
                 return;
             }
             if (!isExecuteSql || values.Count == 0)
             {
-                var error = Tokens();
-                Error(error, "Only sp_executesql is supported.");
-                Done(error, DONEPROC, DONE_ERROR, 0);
-                Send(error);
+                SendError("Only sp_executesql is supported.", DONEPROC);
                 return;
             }
             Execute(Convert.ToString(values[0].Value), values.Skip(2).ToList(), true);
@@ -397,7 +386,7 @@ namespace SqlServerStandIn
         /// </summary>
         private void Execute(string sql, List<KeyValuePair<string, object>> parameters, bool rpc)
         {
-            var tokens = Tokens();
+            var tokens = new MemoryStream();
             var done = rpc ? DONEINPROC : DONE;
             try
             {
@@ -430,7 +419,7 @@ namespace SqlServerStandIn
             }
             catch (DbException e)
             {
-                tokens = Tokens();
+                tokens = new MemoryStream();
                 Error(tokens, e.Message);
                 if (!rpc)
                 {
@@ -595,9 +584,15 @@ namespace SqlServerStandIn
             }
         }
 
-        private static MemoryStream Tokens()
+        /// <summary>
+        /// Answers a request that cannot run with an error and a final DONE (or DONEPROC).
+        /// </summary>
+        private void SendError(string message, byte doneToken)
         {
-            return new MemoryStream();
+            var tokens = new MemoryStream();
+            Error(tokens, message);
+            Done(tokens, doneToken, DONE_ERROR, 0);
+            Send(tokens);
         }
 
         /// <summary>

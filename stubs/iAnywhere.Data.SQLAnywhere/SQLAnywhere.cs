@@ -368,12 +368,11 @@ namespace iAnywhere.Data.SQLAnywhere
         /// </summary>
         private static object FromSqlite(object value, string declaredType)
         {
-            var type = (declaredType ?? "").Trim().ToUpperInvariant();
-            if (value is long && (type == "" || type == "INTEGER") && (long)value >= int.MinValue && (long)value <= int.MaxValue)
+            if (value is long && ReadsAsInt32(declaredType) && (long)value >= int.MinValue && (long)value <= int.MaxValue)
             {
                 return (int)(long)value;
             }
-            var scale = Regex.Match(type, @"^(DECIMAL|NUMERIC)\s*\(\s*\d+\s*,\s*(\d+)\s*\)");
+            var scale = Regex.Match((declaredType ?? "").Trim().ToUpperInvariant(), @"^(DECIMAL|NUMERIC)\s*\(\s*\d+\s*,\s*(\d+)\s*\)");
             if (value is decimal && scale.Success)
             {
                 var text = ((decimal)value).ToString("F" + scale.Groups[2].Value, CultureInfo.InvariantCulture);
@@ -384,8 +383,16 @@ namespace iAnywhere.Data.SQLAnywhere
 
         private static Type FromSqlite(Type fieldType, string declaredType)
         {
+            return fieldType == typeof(long) && ReadsAsInt32(declaredType) ? typeof(int) : fieldType;
+        }
+
+        /// <summary>
+        /// Expressions (no declared type) and INTEGER key columns, which SQLite reads as Int64.
+        /// </summary>
+        private static bool ReadsAsInt32(string declaredType)
+        {
             var type = (declaredType ?? "").Trim().ToUpperInvariant();
-            return fieldType == typeof(long) && (type == "" || type == "INTEGER") ? typeof(int) : fieldType;
+            return type == "" || type == "INTEGER";
         }
     }
 
