@@ -269,7 +269,7 @@ namespace DentistRepository.Model
             {
                 chrList.Add(chr);
             }
-            else
+            else if (!state)
             {
                 chrList.Remove(chr);
             }

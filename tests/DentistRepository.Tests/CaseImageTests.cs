@@ -29,8 +29,10 @@ namespace DentistRepository.Tests
         {
             var image = new CaseImage();
             image.TP13 = true;
-            image.TP13 = true;
             image.TP11 = true;
+            image.TP13 = true;
+            Assert.Equal("13", image.Pos1);
+            Assert.True(image.TP13);
             image.TP13 = false;
             Assert.Equal("1", image.Pos1);
             Assert.False(image.TP13);
