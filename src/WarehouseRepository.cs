@@ -241,6 +241,7 @@ values (@SupplierId,@Type,@ExpiryDate,@Image)";
             {
                 if (contact.ID == 0)
                 {
+                    contact.SupplierId = entity.ID;
                     InsertSupplierContact(contact);//添加
                 }
                 else
@@ -270,6 +271,7 @@ values (@SupplierId,@Type,@ExpiryDate,@Image)";
             {
                 if (cert.ID == 0)
                 {
+                    cert.SupplierId = entity.ID;
                     InsertSupplierCertificate(cert);
                 }
                 else

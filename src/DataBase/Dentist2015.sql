@@ -1,5 +1,6 @@
 -- The clinic's database in its plainest form: the tables and columns that the library's SQL names.
 -- The build runs this script through sqlite3 to make DataBase/Dentist2015.db (see the csproj).
+-- Names, specifications and codes are declared "collate nocase": SQL Server and SQL Anywhere compare text case-insensitively.
 create table Dept(
     ID integer primary key autoincrement,
     Name nvarchar(50) not null
@@ -18,7 +19,7 @@ create table WH_WareHouse(
 
 create table WH_Supplier(
     ID integer primary key autoincrement,
-    Name nvarchar(100) not null,
+    Name nvarchar(100) not null collate nocase,
     CompanyCode nvarchar(50),
     Fax nvarchar(50),
     Tel nvarchar(50),
@@ -49,15 +50,15 @@ create table WH_SupplierCertificate(
 create table WH_GoodsClass(
     ID integer primary key autoincrement,
     ParentId int references WH_GoodsClass(ID),
-    Name nvarchar(50) not null
+    Name nvarchar(50) not null collate nocase
 );
 
 create table WH_Goods(
     ID integer primary key autoincrement,
     GoodsClassId int not null references WH_GoodsClass(ID),
-    Name nvarchar(100) not null,
-    Specification nvarchar(100),
-    Code nvarchar(50),
+    Name nvarchar(100) not null collate nocase,
+    Specification nvarchar(100) collate nocase,
+    Code nvarchar(50) collate nocase,
     UnitPrice decimal(18,2) not null default 0,
     MeasureUnit nvarchar(20),
     IsInUse bit not null default 1,

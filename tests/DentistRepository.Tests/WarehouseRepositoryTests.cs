@@ -18,7 +18,7 @@ namespace DentistRepository.Tests
         [Fact]
         public void SupplierWithContactsAndCertificatesIsSavedUpdatedAndRead()
         {
-            var supplier = new WH_Supplier { Name = "华美齿科", Tel = "010-1" };
+            var supplier = new WH_Supplier { Name = "华美齿科 Dental", Tel = "010-1" };
             supplier.WH_SupplierContact.Add(new WH_SupplierContact { Name = "张三", MobilePhoneNumber = "139" });
             supplier.WH_SupplierContact.Add(new WH_SupplierContact { Name = "李四" });
             supplier.WH_SupplierCertificate.Add(new WH_SupplierCertificate { Type = 1, ExpiryDate = new DateTime(2030, 1, 1), Image = new byte[] { 1, 2, 3 } });
@@ -35,40 +35,40 @@ namespace DentistRepository.Tests
             saved.Tel = "010-2";
             saved.WH_SupplierContact = contacts.Where(x => x.Name == "张三").ToList();
             saved.WH_SupplierContact.Single().MobilePhoneNumber = "138";
-            saved.WH_SupplierContact.Add(new WH_SupplierContact { SupplierId = supplier.ID, Name = "王五" });
+            saved.WH_SupplierContact.Add(new WH_SupplierContact { Name = "王五" });
             certificates.Single().Type = 2;
-            saved.WH_SupplierCertificate = certificates;
+            saved.WH_SupplierCertificate = certificates.Concat(new[] { new WH_SupplierCertificate { Type = 3, ExpiryDate = new DateTime(2031, 1, 1) } }).ToList();
             _repository.UpdateSupplier(saved);
 
             Assert.Equal("010-2", _repository.SelectSupplier().Single().Tel);
             Assert.Equal(new[] { "张三 138", "王五 " }, _repository.SelectSupplierContact(where).Select(x => x.Name + " " + x.MobilePhoneNumber));
-            Assert.Equal(2, _repository.SelectSupplierCertificate(where).Single().Type);
-            Assert.True(_repository.JudageSupplierNameIsRepeated(0, " 华美齿科 "));
-            Assert.False(_repository.JudageSupplierNameIsRepeated(supplier.ID, "华美齿科"));
+            Assert.Equal(new[] { 2, 3 }, _repository.SelectSupplierCertificate(where).Select(x => x.Type));
+            Assert.True(_repository.JudageSupplierNameIsRepeated(0, " 华美齿科 DENTAL "));
+            Assert.False(_repository.JudageSupplierNameIsRepeated(supplier.ID, "华美齿科 Dental"));
 
             _repository.DeleteSupplierContact(contacts[0].ID);
             _repository.DeleteSupplierCerificate(certificates[0].ID);
             Assert.Equal(new[] { "王五" }, _repository.SelectSupplierContact(where).Select(x => x.Name));
-            Assert.Empty(_repository.SelectSupplierCertificate(where));
+            Assert.Equal(new[] { 3 }, _repository.SelectSupplierCertificate(where).Select(x => x.Type));
         }
 
         [Fact]
         public void GoodsClassesFormATreeUnderTheAllEntry()
         {
-            var rootId = _repository.GetOrCreateGoodsClassIdByName("耗材");
-            Assert.Equal(rootId, _repository.GetOrCreateGoodsClassIdByName("耗材"));
+            var rootId = _repository.GetOrCreateGoodsClassIdByName("耗材 Kit");
+            Assert.Equal(rootId, _repository.GetOrCreateGoodsClassIdByName("耗材 KIT"));
             var child = new WH_GoodsClass { Name = "车针", ParentId = rootId };
             _repository.InsertGoodsClass(child);
-            child.Name = "钻针";
+            child.Name = "钻针 FG";
             _repository.UpdateGoodsClass(child);
-            Assert.True(_repository.JudageGoddsClassNameIsRepeated(0, "钻针"));
-            Assert.False(_repository.JudageGoddsClassNameIsRepeated(child.ID, "钻针"));
+            Assert.True(_repository.JudageGoddsClassNameIsRepeated(0, "钻针 fg"));
+            Assert.False(_repository.JudageGoddsClassNameIsRepeated(child.ID, "钻针 FG"));
 
             var classes = _repository.SelectGoodsClass();
             Assert.Equal("全部", classes[0].Name);
             var root = _repository.GroupGoodsClass(null, classes).Single().Children.Single();
-            Assert.Equal("耗材", root.Name);
-            Assert.Equal("钻针", root.Children.Single().Name);
+            Assert.Equal("耗材 Kit", root.Name);
+            Assert.Equal("钻针 FG", root.Children.Single().Name);
             Assert.Same(root, root.Children.Single().Parent);
         }
 
@@ -76,7 +76,7 @@ namespace DentistRepository.Tests
         public void GoodsIsSavedWithItsNewClassAndFoundWithTheClassChain()
         {
             var parentId = _repository.GetOrCreateGoodsClassIdByName("药品");
-            var goods = new WH_Goods { Name = "利多卡因", Specification = "5ml", Code = "LD01", UnitPrice = 12.5m, IsInUse = true, SafetyStockMin = 10, WH_GoodsClass = new WH_GoodsClass { Name = "麻醉药", ParentId = parentId } };
+            var goods = new WH_Goods { Name = "利多卡因 Lidocaine", Specification = "5ml", Code = "LD01", UnitPrice = 12.5m, IsInUse = true, SafetyStockMin = 10, WH_GoodsClass = new WH_GoodsClass { Name = "麻醉药", ParentId = parentId } };
             _repository.InsertGoods(goods);
             goods.UnitPrice = 13;
             _repository.UpdateGoods(goods);
@@ -87,9 +87,9 @@ namespace DentistRepository.Tests
             Assert.Null(found.SafetyStockMax);
             Assert.Equal(new[] { "麻醉药", "药品", "全部" }, new[] { found.WH_GoodsClass, found.WH_GoodsClass.Parent, found.WH_GoodsClass.Parent.Parent }.Select(x => x.Name));
             Assert.Equal("麻醉药", _repository.SelectGoods("where Code='LD01'", true).Single().WH_GoodsClass.Name);
-            Assert.True(_repository.JudageGoodsNameAndSpecificationIsRepeated(0, "利多卡因 ", "5ml"));
-            Assert.False(_repository.JudageGoodsNameAndSpecificationIsRepeated(goods.ID, "利多卡因", "5ml"));
-            Assert.True(_repository.JudageGoodsCodeIsRepeated(0, "LD01"));
+            Assert.True(_repository.JudageGoodsNameAndSpecificationIsRepeated(0, "利多卡因 LIDOCAINE ", "5ML"));
+            Assert.False(_repository.JudageGoodsNameAndSpecificationIsRepeated(goods.ID, "利多卡因 Lidocaine", "5ml"));
+            Assert.True(_repository.JudageGoodsCodeIsRepeated(0, "ld01"));
             Assert.False(_repository.JudageGoodsCodeIsRepeated(goods.ID, "LD01"));
         }
 
