@@ -243,6 +243,8 @@ namespace DentistRepository
             try
             {
                 conn = GetConnect();
+                // The returned reader owns this connection, so it is not handed to later calls.
+                this.connect = null;
                 //保证连接是打开状态
                 if (conn.State != ConnectionState.Open)
                 {
@@ -265,6 +267,11 @@ namespace DentistRepository
             }
             catch (Exception sqlex)
             {
+                // No reader was returned to close the connection, so it is closed here.
+                if (conn != null)
+                {
+                    conn.Close();
+                }
                 var ex = DataProvider.HandleException(sqlex);
                 if (ex != null)
                 {

@@ -36,6 +36,9 @@ namespace DentistRepository.Tests
             {
                 Assert.True(r.Read());
                 Assert.IsType<int>(r["ID"]);
+                // Another call while the reader is open gets its own connection and leaves the reader readable.
+                Assert.Equal(1, db.ExecuteScalar("select count(*) from Dept where Name=@Name", provider.CreateParameter("@Name", "正畸科")));
+                Assert.False(r.Read());
             }
             Assert.Contains("正畸科", db.ExecuteDataTable("select Name from Dept").Rows.Cast<System.Data.DataRow>().Select(x => x["Name"]));
             Assert.Contains("正畸科", db.ExecuteDataSet("select Name from Dept").Tables[0].Rows.Cast<System.Data.DataRow>().Select(x => x["Name"]));
