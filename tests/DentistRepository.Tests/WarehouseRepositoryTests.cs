@@ -185,6 +185,8 @@ namespace DentistRepository.Tests
             var row = table.ToList<WH_Goods>().Single();
             Assert.Equal(new object[] { goods.ID, "手套", 3m, true, null, 7 }, new object[] { row.ID, row.Name, row.UnitPrice, row.IsInUse, row.SafetyStockMin, row.PurchaseCycleDays });
             Assert.Equal(goods.InputDate.ToString("s"), row.InputDate.ToString("s"));
+            // A value that does not fit its property is reported, not left at the default.
+            Assert.Throws<InvalidCastException>(() => new SQLHelper().ExecuteDataTable("select Name UnitPrice from WH_Goods").ToList<WH_Goods>());
         }
     }
 }

@@ -16,10 +16,8 @@ namespace System.Data
             List<PropertyInfo> validProperties = typeof(T).GetProperties().Where(x => dt.Columns.Contains(x.Name)).ToList();
             foreach(DataRow dr in dt.Rows)
             {
-                // For reference types default(T) is null, so a new T is built; value-type rows
-                // stay default.
-                T info = default(T) == null? new T(): default(T);
-                retValue.Add(info);
+                // Boxed once, so the setters below also fill a value-type row before it is added.
+                object info = default(T) == null? new T(): default(T);
                 var propertyInfos = info.GetType().GetProperties();
                 foreach(var property in validProperties)
                 {
@@ -39,11 +37,15 @@ namespace System.Data
                         else propertyInfo.SetValue(info, Convert.ChangeType(drValue, nuType), null);
                        
                         }
-                        catch (Exception ex ){}
+                        catch (Exception ex )
+                        {
+                            throw new InvalidCastException(String.Format("列 {0} 的值无法赋给 {1}.{0}。", property.Name, typeof(T).Name), ex);
+                        }
 
                     }
                     
                 }
+                retValue.Add((T)info);
             }
             return retValue;
         }
