@@ -115,7 +115,7 @@ values (@Name,@CompanyCode,@Fax,@Tel,@Email,@BankName,@BankAccount,@Area,@Addres
             var sql = String.Format(
 @"
 Insert into WH_SupplierContact(SupplierId,Name,MobilePhoneNumber,Email) 
-values ('{0}',@Name,@MobilePhoneNumber,@Email)"
+values ('{0}',@Name,@MobilePhoneNumber,@Email) select @@IDENTITY"
                 , entity.SupplierId);
             var p = new List<DbParameter>() {
                     CreateDbParameter("@Name", entity.Name),
@@ -130,7 +130,7 @@ values ('{0}',@Name,@MobilePhoneNumber,@Email)"
             var sql = 
 @"
 Insert into WH_SupplierCertificate(SupplierId,Type,ExpiryDate,Image) 
-values (@SupplierId,@Type,@ExpiryDate,@Image)";
+values (@SupplierId,@Type,@ExpiryDate,@Image) select @@IDENTITY";
             var p = new List<DbParameter>() {
                     CreateDbParameter("@SupplierId", entity.SupplierId),
                     CreateDbParameter("@Type", entity.Type),
@@ -796,7 +796,7 @@ String.Format("select ID,GoodsClassId,Name,Specification,Code,UnitPrice,MeasureU
                     entity.WharHouseClass = ReadString(r["WharHouseClass"]);
                 }
             }
-            if (includingGoodsClass)
+            if (includingGoodsClass && entity != null)
             {
                 var goodsClasses = SelectGoodsClass("");
                 entity.WH_GoodsClass = this.SelectGoodsClassByClassId(entity.GoodsClassId, goodsClasses);
@@ -1342,7 +1342,7 @@ select 0 ID,0 WareHouseId,ID GoodsId,0 Number,null ExpiryDate from WH_Goods {0}"
             }
             foreach (var goods in goodss)
             {
-                goods.WH_GoodsInWareHouse = SelectGoodsInByID("where GoodsId=" + goods.ID);
+                goods.WH_GoodsInWareHouse = SelectGoodsInByID("where ID=" + goods.ID);
                 var parent = lst.Where(x => x.ID == goods.GoodsClassId).FirstOrDefault();
                 if (parent != null)
                 {
