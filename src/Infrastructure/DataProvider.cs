@@ -455,8 +455,10 @@ namespace DentistRepository.Infrastructure
         {
             try
             {
-                var registryKey = Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true);
-                registryKey.DeleteValue("Dentist2015Db");
+                using (var registryKey = Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true))
+                {
+                    registryKey.DeleteValue("Dentist2015Db");
+                }
             }
             catch (Exception)
             {
@@ -529,6 +531,7 @@ namespace DentistRepository.Infrastructure
                 addProc.StartInfo.Arguments = "-q -u Dentist2015Db";
                 addProc.Start();
                 addProc.WaitForExit();
+                addProc.Dispose();
             }
         }
 
@@ -558,6 +561,7 @@ namespace DentistRepository.Infrastructure
                 addProc.StartInfo.Arguments = "-q -y -d Dentist2015Db";
                 addProc.Start();
                 addProc.WaitForExit();
+                addProc.Dispose();
             }
         }
         /// <summary>
