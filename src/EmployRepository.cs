@@ -67,17 +67,17 @@ namespace DentistRepository
         public List<string> AllDepartmentNames()
         {
             SQLHelper sqlH = new SQLHelper();
-            List<string> empNames = new List<string>();
+            List<string> deptNames = new List<string>();
             // Every Dept row is listed, with no active filter.
             using (IDataReader rd = sqlH.ExecuteReader("select Name from Dept"))
             {
                 while (rd.Read())
                 {
-                    empNames.Add(rd["Name"].ToString());
+                    deptNames.Add(rd["Name"].ToString());
                 }
             }
-            //解決empNames裡有重複的項目
-            return empNames.Distinct().OrderBy(x => x).ToList();
+            //解決deptNames裡有重複的項目
+            return deptNames.Distinct().OrderBy(x => x).ToList();
         }
     }
 }

@@ -406,7 +406,7 @@ values (@SupplierId,@Type,@ExpiryDate,@Image) select @@IDENTITY";
                 {
                     WH_Supplier entity = new WH_Supplier();
                     entity.ID = (int)r["ID"];
-                    entity.Name = ReadString(r["Name"]);;
+                    entity.Name = ReadString(r["Name"]);
                     entity.Remark = ReadString(r["Remark"]);
                     entity.Tel = ReadString(r["Tel"]);
                     entity.Fax = ReadString(r["Fax"]);
@@ -1292,12 +1292,12 @@ select 0 ID,0 WareHouseId,ID GoodsId,0 Number,null ExpiryDate from WH_Goods {0}"
         public List<WH_GoodsClass> SelectGoodsClassWhereInWareHouseIncludeGoods()
         {
             var lst = SelectGoodsClass("");
-            var goodss = SelectGoods("where ID in (select GoodsId from WH_GoodsInWareHouse)");
+            var goodsList = SelectGoods("where ID in (select GoodsId from WH_GoodsInWareHouse)");
             foreach (var goodsClass in lst)
             {
                 goodsClass.WH_Goods = new List<WH_Goods>();
             }
-            foreach (var goods in goodss)
+            foreach (var goods in goodsList)
             {
                 goods.WH_GoodsInWareHouse = SelectGoodsInWarehouse("where GoodsId=" + goods.ID);
                 var parent = lst.Where(x => x.ID == goods.GoodsClassId).FirstOrDefault();
@@ -1313,12 +1313,12 @@ select 0 ID,0 WareHouseId,ID GoodsId,0 Number,null ExpiryDate from WH_Goods {0}"
         public List<WH_GoodsClass> SelectGoodsClassWhereInPersonOrPublic()
         {
             var lst = SelectGoodsClass("");
-            var goodss = SelectGoods("where ID in (select GoodsId from WH_GoodsInWareHouse)");
+            var goodsList = SelectGoods("where ID in (select GoodsId from WH_GoodsInWareHouse)");
             foreach (var goodsClass in lst)
             {
                 goodsClass.WH_Goods = new List<WH_Goods>();
             }
-            foreach (var goods in goodss)
+            foreach (var goods in goodsList)
             {
                 goods.WH_GoodsInWareHouse = SelectGoodsInWarehouse("where GoodsId=" + goods.ID);
                 var parent = lst.Where(x => x.ID == goods.GoodsClassId).FirstOrDefault();
@@ -1335,12 +1335,12 @@ select 0 ID,0 WareHouseId,ID GoodsId,0 Number,null ExpiryDate from WH_Goods {0}"
         public List<WH_GoodsClass> SelectGoodsClassAll()
         {
             var lst = SelectGoodsClass("");
-            var goodss = SelectGoods(" ");
+            var goodsList = SelectGoods(" ");
             foreach (var goodsClass in lst)
             {
                 goodsClass.WH_Goods = new List<WH_Goods>();
             }
-            foreach (var goods in goodss)
+            foreach (var goods in goodsList)
             {
                 goods.WH_GoodsInWareHouse = SelectGoodsInByID("where ID=" + goods.ID);
                 var parent = lst.Where(x => x.ID == goods.GoodsClassId).FirstOrDefault();

@@ -378,7 +378,7 @@ namespace DentistRepository.Infrastructure
                             ServerName = "Dentist2015",
                             DatabaseName = "Dentist2015",
                             StartLine = "dbsrv16 -qi -gd none"
-                        }.ToString(); ;
+                        }.ToString();
                     }
                     catch (Exception ex)
                     {
@@ -436,14 +436,14 @@ namespace DentistRepository.Infrastructure
         /// </summary>
         public static void SetAsClient()
         {
-            var configAction = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-            configAction.AppSettings.Settings[DATA_PROVIDER_CONFIG_KEY].Value = DataProviderType.iAnywhereClient.ToString();
+            var config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+            config.AppSettings.Settings[DATA_PROVIDER_CONFIG_KEY].Value = DataProviderType.iAnywhereClient.ToString();
             _defaultType = DataProviderType.iAnywhereClient;
             var root = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);            
             var dbsvcPath = Path.Combine(root, "dbsvc.exe");
             RemoveDbService(dbsvcPath);
             RemoveStartupRegistryKey();
-            configAction.Save();
+            config.Save();
             NotifyAllConnectionStringChanged();
         }
 
@@ -472,11 +472,11 @@ namespace DentistRepository.Infrastructure
         /// </summary>
         private static void AddStartupRegistryKey(string root)
         {           
-            var runModelPath = Path.Combine(root, "run.vbs");
+            var runScriptPath = Path.Combine(root, "run.vbs");
             var path = CopyDbFiles();
-            File.WriteAllText(runModelPath, string.Format("Set ws=CreateObject(\"Wscript.Shell\")\nws.run \"dbsrv16.exe -qi -gd none {0} -ek <DB_ENCRYPTION_KEY> -n Dentist2015\",vbhide", path));
+            File.WriteAllText(runScriptPath, string.Format("Set ws=CreateObject(\"Wscript.Shell\")\nws.run \"dbsrv16.exe -qi -gd none {0} -ek <DB_ENCRYPTION_KEY> -n Dentist2015\",vbhide", path));
             var registryKey = Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true);
-            registryKey.SetValue("Dentist2015Db", runModelPath);
+            registryKey.SetValue("Dentist2015Db", runScriptPath);
         }
 
         /// <summary>
@@ -488,8 +488,8 @@ namespace DentistRepository.Infrastructure
         /// </summary>
         public static void SetAsServer()
         {
-            var configAction = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-            configAction.AppSettings.Settings[DATA_PROVIDER_CONFIG_KEY].Value = DataProviderType.iAnywhereServer.ToString();
+            var config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+            config.AppSettings.Settings[DATA_PROVIDER_CONFIG_KEY].Value = DataProviderType.iAnywhereServer.ToString();
             _defaultType = DataProviderType.iAnywhereServer;
 
             var root = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);            
@@ -497,7 +497,7 @@ namespace DentistRepository.Infrastructure
             RemoveStartupRegistryKey();
             var path = CopyDbFiles();
             AddDbService(root, dbsvcPath, path);
-            configAction.Save();
+            config.Save();
             NotifyAllConnectionStringChanged();
         }
 
@@ -544,7 +544,7 @@ namespace DentistRepository.Infrastructure
         {
             if (File.Exists(dbsvcPath))
             {
-                var addProc = new Process
+                var removeProc = new Process
                 {
                     StartInfo = new ProcessStartInfo
                     {
@@ -555,13 +555,13 @@ namespace DentistRepository.Infrastructure
                     }
                 };
 
-                addProc.Start();
-                addProc.WaitForExit();
+                removeProc.Start();
+                removeProc.WaitForExit();
 
-                addProc.StartInfo.Arguments = "-q -y -d Dentist2015Db";
-                addProc.Start();
-                addProc.WaitForExit();
-                addProc.Dispose();
+                removeProc.StartInfo.Arguments = "-q -y -d Dentist2015Db";
+                removeProc.Start();
+                removeProc.WaitForExit();
+                removeProc.Dispose();
             }
         }
         /// <summary>
@@ -582,14 +582,14 @@ namespace DentistRepository.Infrastructure
             {
                 dbFileSize = inStream.Length;
             }
-            DriveInfo sys = null;
+            DriveInfo targetDrive = null;
             // Drives are scanned from last to first, so an existing copy on a later drive letter
             // wins. Reusing it keeps every mode pointed at the same data.
             foreach (var di in DriveInfo.GetDrives().Reverse())
             {
                 if (File.Exists(GetDbFilePath(di)))
                 {
-                    sys = di;
+                    targetDrive = di;
                     break;
                 }
             }
@@ -602,11 +602,11 @@ namespace DentistRepository.Infrastructure
             {
                 hasExcp = false;
                 //选择存储器
-                if(sys==null)
-                    sys = allDrives.LastOrDefault(x => x.DriveType == DriveType.Fixed && x.AvailableFreeSpace > dbFileSize&&!excludeDrives.Contains(x));
+                if(targetDrive==null)
+                    targetDrive = allDrives.LastOrDefault(x => x.DriveType == DriveType.Fixed && x.AvailableFreeSpace > dbFileSize&&!excludeDrives.Contains(x));
                 // With no suitable drive, the original file is used. Continue in a do-while jumps
                 // to the condition, and hasExcp is false, so the loop ends.
-                if (sys == null)
+                if (targetDrive == null)
                 {
                     path = oldFile;
                     continue;
@@ -614,7 +614,7 @@ namespace DentistRepository.Infrastructure
                     
                 try
                 {
-                    path = GetDbFilePath(sys);
+                    path = GetDbFilePath(targetDrive);
                     var dir = Path.GetDirectoryName(path);
                     if (!Directory.Exists(dir))
                     {
@@ -635,8 +635,8 @@ namespace DentistRepository.Infrastructure
                     // other exception types reach the caller. Each retry excludes one more drive,
                     // so the loop ends once none qualifies and the original file is used.
                     hasExcp = true;
-                    excludeDrives.Add(sys);
-                    sys = null;
+                    excludeDrives.Add(targetDrive);
+                    targetDrive = null;
                     path = oldFile;
                     continue;
                 }
@@ -645,11 +645,11 @@ namespace DentistRepository.Infrastructure
             return path;
         }
 
-        private static string GetDbFilePath(DriveInfo v)
+        private static string GetDbFilePath(DriveInfo drive)
         {
             // Copies always live at the drive root under Heng9Dentist; the log keeps its own file
             // name in the same folder.
-            return Path.Combine(v.Name, "Heng9Dentist", "Dentist2015.db");
+            return Path.Combine(drive.Name, "Heng9Dentist", "Dentist2015.db");
         }
 
         /// <summary>
@@ -697,11 +697,11 @@ namespace DentistRepository.Infrastructure
             var DbPass = "";
             var doc = new XmlDocument();
             doc.Load("regedit.xml");
-            foreach (XmlNode node1 in doc.ChildNodes)
+            foreach (XmlNode nodeParent in doc.ChildNodes)
             {
-            if (node1.Name == "item")
+            if (nodeParent.Name == "item")
                 {
-                   foreach (XmlNode node in node1.ChildNodes)
+                   foreach (XmlNode node in nodeParent.ChildNodes)
                     {
                         if (node.Name == "SName")
                             ServerName = node.InnerText;
