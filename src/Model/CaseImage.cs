@@ -64,165 +64,165 @@ namespace DentistRepository.Model
         /// TP18
         /// </summary>
         [Model.DataAnotation.NotMapped]
-        public bool TP18 { get { return Pos1 != null && Pos1.Contains("8") ? true : false; } set { SetPos(value, PosType.Pos1, '8'); } }
+        public bool TP18 { get { return Pos1 != null && Pos1.Contains("8"); } set { SetPos(value, PosType.Pos1, '8'); } }
         /// <summary>
         /// TP17
         /// </summary>
         [Model.DataAnotation.NotMapped]
-        public bool TP17 { get { return Pos1 != null && Pos1.Contains("7") ? true : false; } set { SetPos(value, PosType.Pos1, '7'); } }
+        public bool TP17 { get { return Pos1 != null && Pos1.Contains("7"); } set { SetPos(value, PosType.Pos1, '7'); } }
         /// <summary>
         /// TP16
         /// </summary>
         [Model.DataAnotation.NotMapped]
-        public bool TP16 { get { return Pos1 != null && Pos1.Contains("6") ? true : false; } set { SetPos(value, PosType.Pos1, '6'); } }
+        public bool TP16 { get { return Pos1 != null && Pos1.Contains("6"); } set { SetPos(value, PosType.Pos1, '6'); } }
         /// <summary>
         /// TP15
         /// </summary>
         [Model.DataAnotation.NotMapped]
-        public bool TP15 { get { return Pos1 != null && Pos1.Contains("5") ? true : false; } set { SetPos(value, PosType.Pos1, '5'); } }
+        public bool TP15 { get { return Pos1 != null && Pos1.Contains("5"); } set { SetPos(value, PosType.Pos1, '5'); } }
         /// <summary>
         /// TP14
         /// </summary>
         [Model.DataAnotation.NotMapped]
-        public bool TP14 { get { return Pos1 != null && Pos1.Contains("4") ? true : false; } set { SetPos(value, PosType.Pos1, '4'); } }
+        public bool TP14 { get { return Pos1 != null && Pos1.Contains("4"); } set { SetPos(value, PosType.Pos1, '4'); } }
         /// <summary>
         /// TP13
         /// </summary>
         [Model.DataAnotation.NotMapped]
-        public bool TP13 { get { return Pos1 != null && Pos1.Contains("3") ? true : false; } set { SetPos(value, PosType.Pos1, '3'); } }
+        public bool TP13 { get { return Pos1 != null && Pos1.Contains("3"); } set { SetPos(value, PosType.Pos1, '3'); } }
         /// <summary>
         /// TP12
         /// </summary>
         [Model.DataAnotation.NotMapped]
-        public bool TP12 { get { return Pos1 != null && Pos1.Contains("2") ? true : false; } set { SetPos(value, PosType.Pos1, '2'); } }
+        public bool TP12 { get { return Pos1 != null && Pos1.Contains("2"); } set { SetPos(value, PosType.Pos1, '2'); } }
         /// <summary>
         /// TP11
         /// </summary>
         [Model.DataAnotation.NotMapped]
-        public bool TP11 { get { return Pos1 != null && Pos1.Contains("1") ? true : false; } set { SetPos(value, PosType.Pos1, '1'); } }
+        public bool TP11 { get { return Pos1 != null && Pos1.Contains("1"); } set { SetPos(value, PosType.Pos1, '1'); } }
 
         /// <summary>
         /// TP21
         /// </summary>
         [Model.DataAnotation.NotMapped]
-        public bool TP21 { get { return Pos2 != null && Pos2.Contains("1") ? true : false; } set { SetPos(value, PosType.Pos2, '1'); } }
+        public bool TP21 { get { return Pos2 != null && Pos2.Contains("1"); } set { SetPos(value, PosType.Pos2, '1'); } }
         /// <summary>
         /// TP22
         /// </summary>
         [Model.DataAnotation.NotMapped]
-        public bool TP22 { get { return Pos2 != null && Pos2.Contains("2") ? true : false; } set { SetPos(value, PosType.Pos2, '2'); } }
+        public bool TP22 { get { return Pos2 != null && Pos2.Contains("2"); } set { SetPos(value, PosType.Pos2, '2'); } }
         /// <summary>
         /// TP23
         /// </summary>
         [Model.DataAnotation.NotMapped]
-        public bool TP23 { get { return Pos2 != null && Pos2.Contains("3") ? true : false; } set { SetPos(value, PosType.Pos2, '3'); } }
+        public bool TP23 { get { return Pos2 != null && Pos2.Contains("3"); } set { SetPos(value, PosType.Pos2, '3'); } }
         /// <summary>
         /// TP24
         /// </summary>
         [Model.DataAnotation.NotMapped]
-        public bool TP24 { get { return Pos2 != null && Pos2.Contains("4") ? true : false; } set { SetPos(value, PosType.Pos2, '4'); } }
+        public bool TP24 { get { return Pos2 != null && Pos2.Contains("4"); } set { SetPos(value, PosType.Pos2, '4'); } }
         /// <summary>
         /// TP25
         /// </summary>
         [Model.DataAnotation.NotMapped]
-        public bool TP25 { get { return Pos2 != null && Pos2.Contains("5") ? true : false; } set { SetPos(value, PosType.Pos2, '5'); } }
+        public bool TP25 { get { return Pos2 != null && Pos2.Contains("5"); } set { SetPos(value, PosType.Pos2, '5'); } }
         /// <summary>
         /// TP26
         /// </summary>
         [Model.DataAnotation.NotMapped]
-        public bool TP26 { get { return Pos2 != null && Pos2.Contains("6") ? true : false; } set { SetPos(value, PosType.Pos2, '6'); } }
+        public bool TP26 { get { return Pos2 != null && Pos2.Contains("6"); } set { SetPos(value, PosType.Pos2, '6'); } }
         /// <summary>
         /// TP27
         /// </summary>
         [Model.DataAnotation.NotMapped]
-        public bool TP27 { get { return Pos2 != null && Pos2.Contains("7") ? true : false; } set { SetPos(value, PosType.Pos2, '7'); } }
+        public bool TP27 { get { return Pos2 != null && Pos2.Contains("7"); } set { SetPos(value, PosType.Pos2, '7'); } }
         /// <summary>
         /// TP28
         /// </summary>
         [Model.DataAnotation.NotMapped]
-        public bool TP28 { get { return Pos2 != null && Pos2.Contains("8") ? true : false; } set { SetPos(value, PosType.Pos2, '8'); } }
+        public bool TP28 { get { return Pos2 != null && Pos2.Contains("8"); } set { SetPos(value, PosType.Pos2, '8'); } }
 
         /// <summary>
         /// TP38
         /// </summary>
         [Model.DataAnotation.NotMapped]
-        public bool TP38 { get { return Pos3 != null && Pos3.Contains("8") ? true : false; } set { SetPos(value, PosType.Pos3, '8'); } }
+        public bool TP38 { get { return Pos3 != null && Pos3.Contains("8"); } set { SetPos(value, PosType.Pos3, '8'); } }
         /// <summary>
         /// TP37
         /// </summary>
         [Model.DataAnotation.NotMapped]
-        public bool TP37 { get { return Pos3 != null && Pos3.Contains("7") ? true : false; } set { SetPos(value, PosType.Pos3, '7'); } }
+        public bool TP37 { get { return Pos3 != null && Pos3.Contains("7"); } set { SetPos(value, PosType.Pos3, '7'); } }
         /// <summary>
         /// TP36
         /// </summary>
         [Model.DataAnotation.NotMapped]
-        public bool TP36 { get { return Pos3 != null && Pos3.Contains("6") ? true : false; } set { SetPos(value, PosType.Pos3, '6'); } }
+        public bool TP36 { get { return Pos3 != null && Pos3.Contains("6"); } set { SetPos(value, PosType.Pos3, '6'); } }
         /// <summary>
         /// TP35
         /// </summary>
         [Model.DataAnotation.NotMapped]
-        public bool TP35 { get { return Pos3 != null && Pos3.Contains("5") ? true : false; } set { SetPos(value, PosType.Pos3, '5'); } }
+        public bool TP35 { get { return Pos3 != null && Pos3.Contains("5"); } set { SetPos(value, PosType.Pos3, '5'); } }
         /// <summary>
         /// TP34
         /// </summary>
         [Model.DataAnotation.NotMapped]
-        public bool TP34 { get { return Pos3 != null && Pos3.Contains("4") ? true : false; } set { SetPos(value, PosType.Pos3, '4'); } }
+        public bool TP34 { get { return Pos3 != null && Pos3.Contains("4"); } set { SetPos(value, PosType.Pos3, '4'); } }
         /// <summary>
         /// TP33
         /// </summary>
         [Model.DataAnotation.NotMapped]
-        public bool TP33 { get { return Pos3 != null && Pos3.Contains("3") ? true : false; } set { SetPos(value, PosType.Pos3, '3'); } }
+        public bool TP33 { get { return Pos3 != null && Pos3.Contains("3"); } set { SetPos(value, PosType.Pos3, '3'); } }
         /// <summary>
         /// TP32
         /// </summary>
         [Model.DataAnotation.NotMapped]
-        public bool TP32 { get { return Pos3 != null && Pos3.Contains("2") ? true : false; } set { SetPos(value, PosType.Pos3, '2'); } }
+        public bool TP32 { get { return Pos3 != null && Pos3.Contains("2"); } set { SetPos(value, PosType.Pos3, '2'); } }
         /// <summary>
         /// TP31
         /// </summary>
         [Model.DataAnotation.NotMapped]
-        public bool TP31 { get { return Pos3 != null && Pos3.Contains("1") ? true : false; } set { SetPos(value, PosType.Pos3, '1'); } }
+        public bool TP31 { get { return Pos3 != null && Pos3.Contains("1"); } set { SetPos(value, PosType.Pos3, '1'); } }
 
         /// <summary>
         /// TP41
         /// </summary>
         [Model.DataAnotation.NotMapped]
-        public bool TP41 { get { return Pos4 != null && Pos4.Contains("1") ? true : false; } set { SetPos(value, PosType.Pos4, '1'); } }
+        public bool TP41 { get { return Pos4 != null && Pos4.Contains("1"); } set { SetPos(value, PosType.Pos4, '1'); } }
         /// <summary>
         /// TP42
         /// </summary>
         [Model.DataAnotation.NotMapped]
-        public bool TP42 { get { return Pos4 != null && Pos4.Contains("2") ? true : false; } set { SetPos(value, PosType.Pos4, '2'); } }
+        public bool TP42 { get { return Pos4 != null && Pos4.Contains("2"); } set { SetPos(value, PosType.Pos4, '2'); } }
         /// <summary>
         /// TP43
         /// </summary>
         [Model.DataAnotation.NotMapped]
-        public bool TP43 { get { return Pos4 != null && Pos4.Contains("3") ? true : false; } set { SetPos(value, PosType.Pos4, '3'); } }
+        public bool TP43 { get { return Pos4 != null && Pos4.Contains("3"); } set { SetPos(value, PosType.Pos4, '3'); } }
         /// <summary>
         /// TP44
         /// </summary>
         [Model.DataAnotation.NotMapped]
-        public bool TP44 { get { return Pos4 != null && Pos4.Contains("4") ? true : false; } set { SetPos(value, PosType.Pos4, '4'); } }
+        public bool TP44 { get { return Pos4 != null && Pos4.Contains("4"); } set { SetPos(value, PosType.Pos4, '4'); } }
         /// <summary>
         /// TP45
         /// </summary>
         [Model.DataAnotation.NotMapped]
-        public bool TP45 { get { return Pos4 != null && Pos4.Contains("5") ? true : false; } set { SetPos(value, PosType.Pos4, '5'); } }
+        public bool TP45 { get { return Pos4 != null && Pos4.Contains("5"); } set { SetPos(value, PosType.Pos4, '5'); } }
         /// <summary>
         /// TP46
         /// </summary>
         [Model.DataAnotation.NotMapped]
-        public bool TP46 { get { return Pos4 != null && Pos4.Contains("6") ? true : false; } set { SetPos(value, PosType.Pos4, '6'); } }
+        public bool TP46 { get { return Pos4 != null && Pos4.Contains("6"); } set { SetPos(value, PosType.Pos4, '6'); } }
         /// <summary>
         /// TP47
         /// </summary>
         [Model.DataAnotation.NotMapped]
-        public bool TP47 { get { return Pos4 != null && Pos4.Contains("7") ? true : false; } set { SetPos(value, PosType.Pos4, '7'); } }
+        public bool TP47 { get { return Pos4 != null && Pos4.Contains("7"); } set { SetPos(value, PosType.Pos4, '7'); } }
         /// <summary>
         /// TP48
         /// </summary>
         [Model.DataAnotation.NotMapped]
-        public bool TP48 { get { return Pos4 != null && Pos4.Contains("8") ? true : false; } set { SetPos(value, PosType.Pos4, '8'); } }
+        public bool TP48 { get { return Pos4 != null && Pos4.Contains("8"); } set { SetPos(value, PosType.Pos4, '8'); } }
 
         /// <summary>
         /// Every TPxx setter comes through here and marks the record changed, even if the tooth
@@ -275,7 +275,7 @@ namespace DentistRepository.Model
             }
             // The digits are sorted so the same set of teeth always gives the same string,
             // whatever order they were picked in.
-            return new string(chrList.OrderBy(x => x).ToList().ToArray());
+            return new string(chrList.OrderBy(x => x).ToArray());
         }
 
         /// <summary>

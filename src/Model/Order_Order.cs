@@ -54,7 +54,7 @@ namespace DentistRepository.Model
 		private int _IsNewMake = 0;
 
 	    /// <summary>
-	    /// Sets OrderType to 0, InputDate to now, and PlanFinishDate and AcceptDate to seven days
+	    /// Sets OrderType to 普通单, InputDate to now, and PlanFinishDate and AcceptDate to seven days
 	    /// later; for example, an order made at 10:00 on a Monday is planned and accepted at about
 	    /// 10:00 the next Monday. DateTime.Now is read twice, so the gap can exceed seven days by a
 	    /// few ticks. The fields are written directly, so no change notice fires during
@@ -62,7 +62,7 @@ namespace DentistRepository.Model
 	    /// </summary>
 	    public Order_Order()
 	    {
-            _orderType = 0;
+            _orderType = (int)OrderTypeEnum.普通单;
             _inputDate = DateTime.Now;
             _planFinishDate = DateTime.Now.AddDays(7);
             _acceptDate = _planFinishDate;
@@ -180,11 +180,11 @@ namespace DentistRepository.Model
         {
             get
             {
-                return OrderType != 0 ? true : false;
+                return OrderType != (int)OrderTypeEnum.普通单;
             }
             set
             {
-                OrderType = value ? 1 : 0;
+                OrderType = (int)(value ? OrderTypeEnum.试戴单 : OrderTypeEnum.普通单);
             }
         }
 

@@ -226,9 +226,9 @@ namespace DentistRepository.Model
 			get { return ToothConvert(Pos1, Up1, true); }
 			set
 			{
-				int? up;
-				Pos1 = ToothConvertBack(value, out up);
-				Up1 = up;
+				int? count;
+				Pos1 = ToothConvertBack(value, out count);
+				Up1 = count;
 			}
 		}
 
@@ -238,9 +238,9 @@ namespace DentistRepository.Model
 			get { return ToothConvert(Pos2, Up2, false); }
 			set
 			{
-				int? up;
-				Pos2 = ToothConvertBack(value, out up);
-				Up2 = up;
+				int? count;
+				Pos2 = ToothConvertBack(value, out count);
+				Up2 = count;
 			}
 		}
 
@@ -250,9 +250,9 @@ namespace DentistRepository.Model
 			get { return ToothConvert(Pos3, Down1); }
 			set
 			{
-				int? up;
-				Pos3 = ToothConvertBack(value, out up);
-				Down1 = up;
+				int? count;
+				Pos3 = ToothConvertBack(value, out count);
+				Down1 = count;
 			}
 		}
 
@@ -262,28 +262,28 @@ namespace DentistRepository.Model
 			get { return ToothConvert(Pos4, Down2, true); }
 			set
 			{
-				int? up;
-				Pos4 = ToothConvertBack(value, out up);
-				Down2 = up;
+				int? count;
+				Pos4 = ToothConvertBack(value, out count);
+				Down2 = count;
 			}
 		}
 		/// <summary>
 		/// Turns a count into markers: 1 gives u, 2 gives uu, and null, 0 or any other value gives
 		/// none. Position 3 with count 2 reads uu3 on the left side and 3uu otherwise.
 		/// </summary>
-		private string ToothConvert(string pos, int? x, bool isLeft = false)
+		private string ToothConvert(string pos, int? count, bool isLeft = false)
 		{
-			var c = "";
-			switch (x ?? 0)
+			var markers = "";
+			switch (count ?? 0)
 			{
 				case 1:
-					c = "u";
+					markers = "u";
 					break;
 				case 2:
-					c = "uu";
+					markers = "uu";
 					break;
 			}
-			return isLeft ? c + pos : pos + c;
+			return isLeft ? markers + pos : pos + markers;
 		}
 
 		/// <summary>
@@ -292,28 +292,28 @@ namespace DentistRepository.Model
 		/// 0. For example, UU3 gives position 3 with count 2. One pass of Replace leaves leftovers,
 		/// so uuu3 gives u3 with count 2. Null text throws at ToLower.
 		/// </summary>
-		private string ToothConvertBack(string toothPosition, out int? x)
+		private string ToothConvertBack(string toothPosition, out int? count)
 		{
-			string p;
+			string position;
 			toothPosition = toothPosition.ToLower(); //转换为小写
 			//如果是多个
 			if (toothPosition.Contains("uu"))
 			{
-				x = 2;
-				p = toothPosition.Replace("uu", "");
+				count = 2;
+				position = toothPosition.Replace("uu", "");
 			}
 			//如果是单个
 			else if (toothPosition.Contains("u"))
 			{
-				x = 1;
-				p = toothPosition.Replace("u", "");
+				count = 1;
+				position = toothPosition.Replace("u", "");
 			}
 			else
 			{
-				x = 0;
-				p = toothPosition;
+				count = 0;
+				position = toothPosition;
 			}
-			return p;
+			return position;
 		}
 		#endregion
 		//外部订单号，用于最外面的列表

@@ -372,7 +372,7 @@ namespace DentistRepository.Model
         [NotMapped]
         public bool IsVipBool
         {
-            get{return IsVIP != 0 ? true : false;}
+            get{return IsVIP != 0;}
             set{IsVIP = value ? 1 : 0;}
         }
 

@@ -85,7 +85,7 @@ namespace DentistRepository.Model
                 return (TreatmentPlanSoundType)Enum.Parse(typeof(TreatmentPlanSoundType), _soundType.ToString());
             }
             set {
-                SoundType = (int)(value);
+                SoundType = (int)value;
                 OnPropertyChanged("EnumSoundType");
             }
         }

@@ -33,13 +33,13 @@ namespace DentistRepository.Model.WareHouse
             get { return _code; }
             set { _code = value; OnPropertyChanged("Code"); }
         }
-        private decimal _untiPrice;
+        private decimal _unitPrice;
         public decimal UnitPrice
         {
-            get { return _untiPrice; }
+            get { return _unitPrice; }
             // Rounds to cents with halves away from zero (1.005 becomes 1.01), then reprices every
             // stock line that refers to this item.
-            set { _untiPrice = Math.Round(value,2, MidpointRounding.AwayFromZero); ChangeTotalPrice(); OnPropertyChanged("UnitPrice"); }
+            set { _unitPrice = Math.Round(value,2, MidpointRounding.AwayFromZero); ChangeTotalPrice(); OnPropertyChanged("UnitPrice"); }
         }
         /// <summary>
         /// Each line recomputes Number times the new price and pushes the change up to its receipt

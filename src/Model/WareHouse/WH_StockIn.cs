@@ -33,11 +33,11 @@ namespace DentistRepository.Model.WareHouse
             get { return _contactPhoneNo; }
             set { _contactPhoneNo = value; OnPropertyChanged("ContactPhoneNo"); }
         }
-        private string _mobilePHoneNo;
+        private string _mobilePhoneNo;
         public string MobilePhoneNo
         {
-            get { return _mobilePHoneNo; }
-            set { _mobilePHoneNo = value; OnPropertyChanged("MobilePhoneNo"); }
+            get { return _mobilePhoneNo; }
+            set { _mobilePhoneNo = value; OnPropertyChanged("MobilePhoneNo"); }
         }
         private string _address;
         public string Address

@@ -23,7 +23,7 @@ namespace DentistRepository.Model.WareHouse
             }
         }
 
-        private decimal _number { get; set; }
+        private decimal _number;
         public decimal Number
         {
             get { return _number; }
@@ -53,7 +53,7 @@ namespace DentistRepository.Model.WareHouse
             }
         }
 
-        private decimal _totalPrice { get; set; }
+        private decimal _totalPrice;
         public decimal TotalPrice
         {
             get
