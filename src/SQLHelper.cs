@@ -206,13 +206,13 @@ namespace DentistRepository
                     // connection opened above is not the one used for the fill.
                     using (DataAdapter dbDataAdapter = provider.CreateDataAdapter(connStr, sql))
                     {
-                        DataSet table = new DataSet();
-                        dbDataAdapter.Fill(table);
+                        DataSet dataSet = new DataSet();
+                        dbDataAdapter.Fill(dataSet);
                         // Returns only the first result table, or null when the query produced
                         // none.
-                        if (table.Tables.Count > 0)
+                        if (dataSet.Tables.Count > 0)
                         {
-                            return table.Tables[0];
+                            return dataSet.Tables[0];
                         }
                         return null;
                     }
